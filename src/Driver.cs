@@ -51,6 +51,7 @@ public class Driver : MonoBehaviour
     void FadeCameraOn()
     {
         camFade.SetBool("isTrue", true);
+        cam.IsFadeOn = true;
     }
     void FadeCameraOff()
     {
@@ -59,6 +60,7 @@ public class Driver : MonoBehaviour
         // fired first.
         driver.gameObject.SetActive(true);
         camFade.SetBool("isTrue", false);
+        cam.IsFadeOn = false;
         this.gameObject.SetActive(false);
     }
     void DoorOpen()
