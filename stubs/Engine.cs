@@ -29,7 +29,7 @@ namespace UnityEngine
         /// <summary>Every object not kept by DontDestroyOnLoad goes, then the scene is built and woken.</summary>
         public static void LoadScene(string scene)
         {
-            objects.Where(o => !Root(o).kept).ToList().ForEach(o => o.destroyed = true);
+            Roots.Where(o => !o.kept).ToList().ForEach(Doom);
             objects.RemoveAll(o => o.destroyed);
             touching.Clear();
             asleep = new List<MonoBehaviour>();
@@ -186,8 +186,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        static GameObject Root(GameObject o) => o.transform.parent == null ? o : Root(o.transform.parent.gameObject);
 
         static void Doom(GameObject o)
         {
