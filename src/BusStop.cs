@@ -90,8 +90,8 @@ public class BusStop : MonoBehaviour
         }
 
 
-        // The stop polls PlayerPrefs flags instead of being called, and each handler clears its
-        // own flag so it runs once.
+        // The stop polls PlayerPrefs flags instead of being called; GameController clears them in
+        // LateUpdate, after every stop has seen them.
         if (PlayerPrefs.GetInt("Restart") == 1)
         {
             RestartLevel();
@@ -225,6 +225,8 @@ public class BusStop : MonoBehaviour
     /// </summary>
     public void DropPessenger(List<GameObject> Pessengers)
     {
+        count = 0;
+        loopClose = true;
         dropPessenger = true;
         isPessengersDroped = false;
         psg.Clear();
@@ -277,9 +279,9 @@ public class BusStop : MonoBehaviour
 
     void RestartLevel()
     {
-        if (this.gameObject.tag != "Mid")
+        // A stop that holds no passengers has nothing to put back.
+        if (this.gameObject.tag != "Mid" && player != null && psg.Count > 0)
         {
-            PlayerPrefs.SetInt("Restart", 0);
             count = 0;
             player.GetComponent<PlayerController>().sitPessenger = false;
             // The first three entries go back to the fixed spots under pessengerParent, so it
@@ -317,9 +319,9 @@ public class BusStop : MonoBehaviour
     }
     void NextLevel()
     {
-        if (this.gameObject.tag != "Mid")
+        // A stop that holds no passengers has nothing to put back.
+        if (this.gameObject.tag != "Mid" && player != null && psg.Count > 0)
         {
-            PlayerPrefs.SetInt("NewPlay", 0);
             count = 0;
             player.GetComponent<PlayerController>().sitPessenger = false;
             for (int i = 0; i < 3; i++)
@@ -362,6 +364,8 @@ public class BusStop : MonoBehaviour
     public void ActivePlayers(List<Transform> wayPoints, List<GameObject> seats)
     {
         isPessengerGenrate= true;
+        count = 0;
+        loopClose = true;
         tempList = new List<Transform>();
         seatsList = new List<GameObject>();
         foreach(Transform tr in wayPoints)

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The route table: one pick stop a city, and the paths leading from it. The gameplay's Restart and
-/// Next buttons raise the PlayerPrefs flags that every BusStop polls.
+/// Next buttons raise the PlayerPrefs flags that every BusStop polls, for one frame.
 /// </summary>
 public class GameController : MonoBehaviour
 {
@@ -19,6 +19,12 @@ public class GameController : MonoBehaviour
                 path.pessengerDropPoint.GetComponent<BusStop>().isPick = false;
             }
         }
+    }
+    void LateUpdate()
+    {
+        // Every BusStop has polled the flags in Update by now.
+        PlayerPrefs.SetInt("Restart", 0);
+        PlayerPrefs.SetInt("NewPlay", 0);
     }
     public void OnClickRestart()
     {

@@ -5,7 +5,7 @@ using static Game;
 
 public class BusStopTests
 {
-    const string Route = ToGamePlay + "\nenter Bus PickStop\nwait 5.2\nexit Bus PickStop";
+    const string Board = "enter Bus PickStop\nwait 5.2\nexit Bus PickStop", Route = ToGamePlay + "\n" + Board;
     static readonly string[] Seats = { "(-1, 0, -2)", "(1, 0, -2)", "(-1, 0, -3)", "(1, 0, -3)", "(-1, 0, -4)", "(1, 0, -4)" };
     static readonly string[] OnTheirSpots = Enumerable.Range(0, 3).Select(i => $"    Passenger{i + 1} (8, 0, {i}): PassengerController, "
         + "Rigidbody isKinematic=False useGravity=True, BoxCollider isTrigger=False enabled=True").ToArray();
@@ -40,8 +40,20 @@ public class BusStopTests
     [Fact]
     public void RestartPutsThePassengersBackOnTheirSpotsWhereTheyStand()
     {
-        string output = new Game().Start(ToGamePlay, "enter Bus PickStop", "wait 5.2", "send GameController OnClickRestart", "wait 2", "show");
+        string output = new Game().Start(ToGamePlay, "enter Bus PickStop", "wait 5.2", "send GameController OnClickRestart", "wait 2",
+            "send GameController OnClickRestart", "wait 0.1", "show");
         Assert.Equal(OnTheirSpots, Passengers(output, 0));
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void AfterARestartTheRouteRunsAgainAndTheDropStopUnloadsOnceMore()
+    {
+        const string Drop = "move Bus 0 0 100\nenter Bus DropStop\nwait 6.1";
+        string output = new Game().Start(Route, Drop, "exit Bus DropStop", "send GameController OnClickRestart", "wait 0.1",
+            "move Bus 0 0 0", Board, Drop, "show");
+        Assert.Equal(Enumerable.Repeat("  (8, 0, 102)", 6), Passengers(output, 0).Where(p => p.StartsWith("  P")).Select(p => p[..2] + Position(p)));
+        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
