@@ -45,7 +45,7 @@ public class CallAndroidUtil
         {
             using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                return jo.Call<Object>(method, args);
+                return jo.Call<AndroidJavaObject>(method, args);
             }
         }
     }
