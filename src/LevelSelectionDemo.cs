@@ -12,7 +12,7 @@ public class LevelSelectionDemo : MonoBehaviour
             PlayerPrefs.SetInt("CurrentLevel", 1);
         }
 
-        if (!PlayerPrefs.HasKey("UnlockLevel"))
+        if (!PlayerPrefs.HasKey("UnlockLevel1"))
         {
             PlayerPrefs.SetInt("UnlockLevel1", 1);
         }
