@@ -33,7 +33,7 @@ public class BusStop : MonoBehaviour
     List<GameObject> psg;
     List<GameObject> newPsg;
     List<Transform> newWayPoints;
-    List<Transform> tempList;
+    List<Transform> walkInPoints;
     List<GameObject> seatsList;
     List<Transform> stopSide;
     bool isPessengerGenrate, isMoving, dropPessenger, isPessengersDroped, isMidStop;
@@ -113,8 +113,8 @@ public class BusStop : MonoBehaviour
             Vector3 pos = Side.position;
             for (int i = 0; i < 3; i++)
             {
-                GameObject go1 = PessengerArr[UnityEngine.Random.Range(0, PessengerArr.Length)];
-                psg.Add(Instantiate(go1, pos, Side.rotation));
+                GameObject original = PessengerArr[UnityEngine.Random.Range(0, PessengerArr.Length)];
+                psg.Add(Instantiate(original, pos, Side.rotation));
                 // Each clone is offset by (1, 0, 2) from the previous one, so the third stands at
                 // Side plus (2, 0, 4).
                 pos += new Vector3(1, 0, 2);
@@ -126,9 +126,9 @@ public class BusStop : MonoBehaviour
         // until count is reset to 0.
         if (isMoving && count < psg.Count)
         {
-            foreach (GameObject go2 in psg)
+            foreach (GameObject passenger in psg)
             {
-                go2.GetComponent<PassengerController>().MovementTowardbus(tempList);
+                passenger.GetComponent<PassengerController>().MovementTowardbus(walkInPoints);
                 count++;
             }
             isMoving = false;
@@ -154,9 +154,9 @@ public class BusStop : MonoBehaviour
                     }
                 }
             }
-            foreach (GameObject go2 in newPsg)
+            foreach (GameObject passenger in newPsg)
             {
-                go2.GetComponent<PassengerController>().MovementOutwardFromBusAtMidStop(stopSide,newWayPoints);
+                passenger.GetComponent<PassengerController>().MovementOutwardFromBusAtMidStop(stopSide,newWayPoints);
                 newCount++;
             }
             isMidStop = false;
@@ -181,9 +181,9 @@ public class BusStop : MonoBehaviour
                     }
                 }
             }
-            foreach (GameObject go2 in psg)
+            foreach (GameObject passenger in psg)
             {
-                go2.GetComponent<PassengerController>().MovementOutwardFromBus(stopSide);
+                passenger.GetComponent<PassengerController>().MovementOutwardFromBus(stopSide);
                 count++;
             }
             dropPessenger = false;
@@ -250,8 +250,8 @@ public class BusStop : MonoBehaviour
         pos = new Vector3(pos.x, pos.y - 0.5f, pos.z);
         for (int i = 0; i < 3; i++)
         {
-            GameObject go1 = PessengerArr[UnityEngine.Random.Range(0, PessengerArr.Length)];
-            newPsg.Add(Instantiate(go1, pos, newWayPoints[2].rotation));
+            GameObject original = PessengerArr[UnityEngine.Random.Range(0, PessengerArr.Length)];
+            newPsg.Add(Instantiate(original, pos, newWayPoints[2].rotation));
             pos += new Vector3(0.2f, 0, 0.5f);
         }
         isMidStop = true;
@@ -366,11 +366,11 @@ public class BusStop : MonoBehaviour
         isPessengerGenrate= true;
         count = 0;
         loopClose = true;
-        tempList = new List<Transform>();
+        walkInPoints = new List<Transform>();
         seatsList = new List<GameObject>();
         foreach(Transform tr in wayPoints)
         {
-            tempList.Add(tr);
+            walkInPoints.Add(tr);
         }
         foreach(GameObject go in seats)
         {
