@@ -261,7 +261,7 @@ public class BusStop : MonoBehaviour
     {
         for (int i = 0; i < psg.Count; i++)
         {
-            psg[i].gameObject.SetActive(false);
+            psg[i].SetActive(false);
         }
         isPessengersDroped = true;
 
@@ -272,7 +272,7 @@ public class BusStop : MonoBehaviour
     {
         for (int i = 0; i < newPsg.Count; i++)
         {
-            Destroy(newPsg[i].gameObject);
+            Destroy(newPsg[i]);
         }
         newPsg.Clear();
     }
@@ -289,8 +289,8 @@ public class BusStop : MonoBehaviour
             for (int i = 0; i < 3; i++)
             {
                 psg[i].transform.parent = pessengerParent.transform;
-                psg[i].transform.position = pessengerParent.transform.GetChild(i).gameObject.transform.position;
-                psg[i].transform.rotation = pessengerParent.transform.GetChild(i).gameObject.transform.rotation;
+                psg[i].transform.position = pessengerParent.transform.GetChild(i).position;
+                psg[i].transform.rotation = pessengerParent.transform.GetChild(i).rotation;
             }
             for (int i = 0; i < 6; i++)
             {
@@ -310,8 +310,8 @@ public class BusStop : MonoBehaviour
                     // all clones and need psg to hold six.
                     psg[3].GetComponent<PassengerController>().currentWaypoint = 0;
                     psg[3].SetActive(true);
-                    Destroy(psg[3].gameObject);
-                    psg.Remove(psg[3].gameObject);
+                    Destroy(psg[3]);
+                    psg.Remove(psg[3]);
                 }
             }
             psg.Clear();
@@ -327,8 +327,8 @@ public class BusStop : MonoBehaviour
             for (int i = 0; i < 3; i++)
             {
                 psg[i].transform.parent = pessengerParent.transform;
-                psg[i].transform.position = pessengerParent.transform.GetChild(i).gameObject.transform.position;
-                psg[i].transform.rotation = pessengerParent.transform.GetChild(i).gameObject.transform.rotation;
+                psg[i].transform.position = pessengerParent.transform.GetChild(i).position;
+                psg[i].transform.rotation = pessengerParent.transform.GetChild(i).rotation;
             }
             for (int i = 0; i < 6; i++)
             {
@@ -345,8 +345,8 @@ public class BusStop : MonoBehaviour
                 {
                     psg[3].GetComponent<PassengerController>().currentWaypoint = 0;
                     psg[3].SetActive(true);
-                    Destroy(psg[3].gameObject);
-                    psg.Remove(psg[3].gameObject);
+                    Destroy(psg[3]);
+                    psg.Remove(psg[3]);
                 }
             }
             

@@ -27,9 +27,9 @@ public class FrontTrigger : MonoBehaviour
             gameObject.GetComponent<Rigidbody>().isKinematic = false;
             var wheels = gameObject.GetComponentsInChildren<WheelRotation>();
 
-            foreach (var i in wheels)
+            foreach (var wheel in wheels)
             {
-                i.enabled = true;
+                wheel.enabled = true;
             }
             delay = -1;
         }
@@ -58,9 +58,9 @@ public class FrontTrigger : MonoBehaviour
             gameObject.GetComponent<Rigidbody>().isKinematic = true;
             var wheels = gameObject.GetComponentsInChildren<WheelRotation>();
 
-            foreach (var i in wheels)
+            foreach (var wheel in wheels)
             {
-                i.enabled = false;
+                wheel.enabled = false;
             }
         }
     }
