@@ -23,7 +23,7 @@ public class FadeCamera : MonoBehaviour
     {
         if(IsFadeOn == false && _alpha > 0f)
         {
-            print("FalseIsFade + _alpha" + IsFadeOn.ToString() + _alpha);
+            print("FalseIsFade + _alpha" + IsFadeOn + _alpha);
             // At 0.2 per second a full fade from 0 to 1 or back takes 5 seconds; the clamp keeps
             // alpha in 0 to 1.
             _alpha -= Time.deltaTime * 0.2f;
@@ -36,7 +36,7 @@ public class FadeCamera : MonoBehaviour
         }
         if (IsFadeOn == true && _alpha < 1f)
         {
-            print("TrueIsFade + _alpha" + IsFadeOn.ToString() + _alpha);
+            print("TrueIsFade + _alpha" + IsFadeOn + _alpha);
             _alpha +=  Time.deltaTime * 0.2f;
             if (_alpha > 1)
             {
